@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+
+namespace NationalInstruments.Skyline.Shared.Service
+{
+    /// <summary>
+    /// The class to hold service settings for a single service.
+    /// </summary>
+    public class ServiceSettings : IServiceSettings
+    {
+        private readonly Dictionary<string, object> _settings;
+
+        public ServiceSettings()
+        {
+            _settings = new Dictionary<string, object>();
+        }
+
+        public ServiceSettings(Dictionary<string, string> section)
+        {
+            // Values read from a section are stored as strings, so typed reads of these keys go
+            // through Convert.ChangeType, e.g. "30" read as int gives 30.
+            _settings = section.ToDictionary(t => t.Key, t => (object)t.Value);
+        }
+
+        public void AddSetting<T>(string key, T value)
+        {
+            // Assigning by index means a repeated key replaces the earlier value instead of
+            // throwing.
+            _settings[key] = value;
+        }
+
+        public T GetSetting<T>(string key)
+        {
+            // A missing key throws KeyNotFoundException; use GetSettingOrDefault when the key is
+            // optional.
+            var value = _settings[key];
+            return CastTo<T>(value);
+        }
+
+        [SuppressMessage("Globalization", "CA1305:Specify IFormatProvider",
+            Justification = "Suppressed to enable code analysis ruleset. Evaluate and potentially fix.")]
+        private T CastTo<T>(object value)
+        {
+            // ChangeType uses the current culture here, so a stored "1.5" may not parse as a
+            // double under a culture that uses a comma separator.
+            return (T)Convert.ChangeType(value, typeof(T));
+        }
+
+        public T GetSettingOrDefault<T>(string key, T defaultValue)
+        {
+            if (_settings.TryGetValue(key, out var value))
+            {
+                return CastTo<T>(value);
+            }
+            return defaultValue;
+        }
+    }
+}
