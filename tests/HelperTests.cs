@@ -85,6 +85,17 @@ namespace NationalInstruments.Skyline.Shared.Tests
         }
 
         [Fact]
+        public void PaginateCopiesAnArrayShorterThanThePage()
+        {
+            var source = new[] { 10, 20 };
+
+            var page = source.Paginate(5).Single();
+
+            Assert.Equal(source, page);
+            Assert.NotSame(source, page);
+        }
+
+        [Fact]
         public void TaskCanceledExceptionIsFoundAloneOrWrappedOnce()
         {
             Assert.True(new TaskCanceledException().IsTaskCanceledExceptionOrWrappedTaskCanceledException());

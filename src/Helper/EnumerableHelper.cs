@@ -86,14 +86,6 @@ namespace NationalInstruments.Skyline.Shared.Helper
                     yield break;
                 }
 
-                if (enumerable is T[] array)
-                {
-                    // The caller's own array is returned, not a copy, so writes to this page
-                    // change the source.
-                    yield return array;
-                    yield break;
-                }
-
                 // Ensure pageSize equals number of elements, when pageSize is greater than number of elements.
                 pageSize = collection.Count;
             }
