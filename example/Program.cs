@@ -17,7 +17,7 @@ foreach (var page in Enumerable.Range(1, 7).Paginate(3))
 }
 
 var settings = new ServiceSettings(new Dictionary<string, string> { { "timeout", "30" } });
-Console.WriteLine("Timeout: " + (settings.GetSetting<int>("timeout")) + " s");
+Console.WriteLine("Timeout: " + settings.GetSetting<int>("timeout") + " s");
 Console.WriteLine("Retries: " + settings.GetSettingOrDefault("retries", 3));
 
 /// <summary>
