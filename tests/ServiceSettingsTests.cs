@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using NationalInstruments.Skyline.Shared.Service;
 using Xunit;
 
@@ -9,11 +10,22 @@ namespace NationalInstruments.Skyline.Shared.Tests
         [Fact]
         public void SettingsFromSectionAndAddedConvertToTheAskedType()
         {
-            IServiceSettings settings = new ServiceSettings(new Dictionary<string, string> { { "timeout", "30" } });
+            IServiceSettings settings = new ServiceSettings(new Dictionary<string, string> { { "timeout", "30" }, { "ratio", "1.5" } });
             settings.AddSetting("name", "reader");
 
             Assert.Equal(30, settings.GetSetting<int>("timeout"));
             Assert.Equal("reader", settings.GetSetting<string>("name"));
+
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.5, settings.GetSetting<double>("ratio"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

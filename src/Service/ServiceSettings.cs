@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
 using System.Linq;
 
 namespace NationalInstruments.Skyline.Shared.Service
@@ -43,9 +44,8 @@ namespace NationalInstruments.Skyline.Shared.Service
             Justification = "Suppressed to enable code analysis ruleset. Evaluate and potentially fix.")]
         private T CastTo<T>(object value)
         {
-            // ChangeType uses the current culture here, so a stored "1.5" may not parse as a
-            // double under a culture that uses a comma separator.
-            return (T)Convert.ChangeType(value, typeof(T));
+            // Stored strings are read with the invariant culture, so "1.5" is 1.5 on any machine.
+            return (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
         }
 
         public T GetSettingOrDefault<T>(string key, T defaultValue)
