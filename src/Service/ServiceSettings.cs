@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 
@@ -40,8 +39,6 @@ namespace NationalInstruments.Skyline.Shared.Service
             return CastTo<T>(value);
         }
 
-        [SuppressMessage("Globalization", "CA1305:Specify IFormatProvider",
-            Justification = "Suppressed to enable code analysis ruleset. Evaluate and potentially fix.")]
         private T CastTo<T>(object value)
         {
             // Stored strings are read with the invariant culture, so "1.5" is 1.5 on any machine.
