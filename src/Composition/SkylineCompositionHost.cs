@@ -35,7 +35,7 @@ namespace NationalInstruments.Skyline.Shared.Composition
         {
             // Each assembly becomes its own catalog; an assembly whose types cannot load fails
             // here during construction.
-            return new AggregateCatalog(assemblies.Select(t => new AssemblyCatalog(t)));
+            return new AggregateCatalog(assemblies.Select(assembly => new AssemblyCatalog(assembly)));
         }
         /// <summary>
         /// Gets value of single exported instance of the requested type.

@@ -21,7 +21,7 @@ namespace NationalInstruments.Skyline.Shared.Service
         {
             // Values read from a section are stored as strings, so typed reads of these keys go
             // through Convert.ChangeType, e.g. "30" read as int gives 30.
-            _settings = section.ToDictionary(t => t.Key, t => (object)t.Value);
+            _settings = section.ToDictionary(pair => pair.Key, pair => (object)pair.Value);
         }
 
         public void AddSetting<T>(string key, T value)
